@@ -1,0 +1,9 @@
+namespace LanvoLia.Model
+{
+    public enum UIType
+    {
+        ProgressBar,
+        Label,
+    };
+    
+}
