@@ -26,8 +26,7 @@ namespace LanvoLia.Tests
         public void SecondCopyEndsAtOnce()
         {
             Assert.False(ApplicationTool.GetInstance().IsAlreadyRun());
-            string folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
-            Directory.CreateDirectory(folder);
+            string folder = UpdateTests.NewFolder();
             string built = Path.GetDirectoryName(new System.Uri(typeof(FrmMain).Assembly.CodeBase).LocalPath);
             foreach (string file in new[] { "update.exe", "Stubs.dll" })
                 File.Copy(Path.Combine(built, file), Path.Combine(folder, file));

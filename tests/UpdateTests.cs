@@ -49,7 +49,7 @@ namespace LanvoLia.Tests
             return Process.Start(exe, "100");
         }
 
-        private static string NewFolder()
+        internal static string NewFolder()
         {
             string folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
             Directory.CreateDirectory(folder);
