@@ -431,7 +431,7 @@ namespace LanvoLia
             MyRegistry reg = new MyRegistry();
             string installPath = reg.Read("InstallPath");
 
-            update.installUpdateRestart(m_UpdateInfo[3], m_UpdateInfo[4], installPath, processToEnd, postProcess, "updated", updater);
+            e.Result = update.installUpdateRestart(m_UpdateInfo[3], m_UpdateInfo[4], installPath, processToEnd, postProcess, "updated", updater);
         }
 
 
@@ -439,7 +439,7 @@ namespace LanvoLia
         {
             if (InvokeRequired)
                 Invoke((MethodInvoker)delegate { this.WebDownloader_bytesDownloaded(e); });
-            else
+            else if (e.total >= 0) // the total is -1 when the server sends no length
             {
                 progressBar_download.Maximum = e.total;
                 if (progressBar_download.Value + e.downloaded <= progressBar_download.Maximum)
@@ -450,7 +450,7 @@ namespace LanvoLia
         }
         private void backgroundWorker1_RunWorkerCompleted(object sender, System.ComponentModel.RunWorkerCompletedEventArgs e)
         {
-            UpdateStatus.Result = UpdateStatus.UpdateResult.UpdateSuccess;
+            UpdateStatus.Result = e.Error == null && (bool)e.Result ? UpdateStatus.UpdateResult.UpdateSuccess : UpdateStatus.UpdateResult.DownloadFileFailed;
             this.wizardForm1.StepNext(3);
             this.wizardForm1.WizardButtons = (UtilityLibrary.Wizards.WizardForm.TWizardsButtons)22;
         }
@@ -515,46 +515,47 @@ namespace LanvoLia.Tools
             {
                 byte[] buffer =new byte[]{};
                 WebRequest request = WebRequest.Create(URL + file);
-                WebResponse response = request.GetResponse();
-                Stream responseStream = response.GetResponseStream();
-                byte[] readBuffer = new byte[1024];
-                int size = (int)response.ContentLength;
-                int readSize;
-                ByteArgs e = new ByteArgs();
-
-                e.downloaded = 0;
-                e.total = size;
-                if (bytesDownloaded != null) bytesDownloaded(e);
-
-                MemoryStream ms = new MemoryStream();
-                double percentComplete;
-                while (true)
+                using (WebResponse response = request.GetResponse())
+                using (Stream responseStream = response.GetResponseStream())
                 {
-                    readSize = responseStream.Read(readBuffer, 0, readBuffer.Length);
-                    // if can't read anything
-                    if (readSize == 0)
-                    {
-                        e.downloaded = size;
-                        e.total = size;
-                        if (bytesDownloaded != null) bytesDownloaded(e);
-                        break;
-                    }
+                    byte[] readBuffer = new byte[1024];
+                    int size = (int)response.ContentLength;
+                    int readSize;
+                    ByteArgs e = new ByteArgs();
 
-                    ms.Write(readBuffer, 0, readSize);
-                    e.downloaded = readSize;
+                    e.downloaded = 0;
                     e.total = size;
-
-                    percentComplete = Math.Round((float)e.downloaded / (float)e.total, 2);
                     if (bytesDownloaded != null) bytesDownloaded(e);
-                }
-                buffer = ms.ToArray();
 
-                responseStream.Close();
-                ms.Close();
+                    MemoryStream ms = new MemoryStream();
+                    double percentComplete;
+                    while (true)
+                    {
+                        readSize = responseStream.Read(readBuffer, 0, readBuffer.Length);
+                        // if can't read anything
+                        if (readSize == 0)
+                        {
+                            e.downloaded = size;
+                            e.total = size;
+                            if (bytesDownloaded != null) bytesDownloaded(e);
+                            break;
+                        }
+
+                        ms.Write(readBuffer, 0, readSize);
+                        e.downloaded = readSize;
+                        e.total = size;
+
+                        percentComplete = Math.Round((float)e.downloaded / (float)e.total, 2);
+                        if (bytesDownloaded != null) bytesDownloaded(e);
+                    }
+                    buffer = ms.ToArray();
+
+                    responseStream.Close();
+                    ms.Close();
+                }
             
-                FileStream fs = new FileStream(targetFolder+file, FileMode.Create);
-                fs.Write(buffer, 0, buffer.Length);
-                fs.Close();
+                using (FileStream fs = new FileStream(targetFolder+file, FileMode.Create))
+                    fs.Write(buffer, 0, buffer.Length);
                 return true;
             }
             catch (Exception)

@@ -1,12 +1,16 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Diagnostics;
 using System.IO;
 using System.IO.Compression;
+using System.Reflection;
 using System.Text;
 using System.Threading;
+using System.Windows.Forms;
 using LanvoLia.Controller;
 using LanvoLia.Model;
+using UtilityLibrary.Wizards;
 using Xunit;
 
 namespace LanvoLia.Tests
@@ -102,6 +106,31 @@ namespace LanvoLia.Tests
                 application.Kill();
             }
             Assert.False(File.Exists(Path.Combine(folder, "started")));
+        }
+
+        [Theory]
+        [InlineData(true)]
+        [InlineData(false)]
+        public void WizardReportsAFailedUpdateOnTheFinalPage(bool corruptPackage)
+        {
+            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+            using (TestServer server = new TestServer())
+            using (FrmMain form = new FrmMain())
+            {
+                if (corruptPackage)
+                    server.Files["DemoApp.zip"] = new byte[1];
+                BindingFlags flags = BindingFlags.NonPublic | BindingFlags.Instance;
+                typeof(FrmMain).GetField("m_UpdateInfo", flags).SetValue(form, new List<string> { "DemoApp", "1.2", "2026-12-13", server.URL, "DemoApp.zip" });
+                ((BackgroundWorker)typeof(FrmMain).GetField("backgroundWorker1", flags).GetValue(form)).RunWorkerAsync();
+                WizardForm wizard = (WizardForm)form.Controls[0];
+                for (int i = 0; i < 100 && wizard.PageIndex != 3; i++)
+                {
+                    Application.DoEvents();
+                    Thread.Sleep(50);
+                }
+                Assert.Equal(3, wizard.PageIndex);
+                Assert.Equal(UpdateStatus.UpdateResult.DownloadFileFailed, UpdateStatus.Result);
+            }
         }
     }
 }

@@ -29,13 +29,13 @@ namespace LanvoLia.Controller
 
         /// <summary>
         /// download the package filename, end processToEnd, install the package into destinationFolder
-        /// and start postProcess with startupCommand
+        /// and start postProcess with startupCommand; false when the package can't be downloaded
         /// </summary>
-        public static void installUpdateRestart(string downloadsURL, string filename, string destinationFolder, string processToEnd, string postProcess, string startupCommand, string updater)
+        public static bool installUpdateRestart(string downloadsURL, string filename, string destinationFolder, string processToEnd, string postProcess, string startupCommand, string updater)
         {
             string downloadFolder = AppDataPath.BaseDir() + Path.DirectorySeparatorChar;
             if (!WebDownloader.downloadFromWeb(downloadsURL, filename, downloadFolder))
-                return;
+                return false;
             foreach (Process process in Process.GetProcessesByName(processToEnd))
             {
                 process.Kill();
@@ -43,6 +43,7 @@ namespace LanvoLia.Controller
             }
             InstallUpdate.Install(downloadFolder + filename, destinationFolder, updater);
             Process.Start(postProcess, startupCommand);
+            return true;
         }
     }
 }
