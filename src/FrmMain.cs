@@ -86,7 +86,7 @@ namespace LanvoLia
             this.wizardWelcomePage.BackColor = System.Drawing.Color.White;
             this.wizardWelcomePage.Description = "This wizard will guide your throw process of Update {0}";
             this.wizardWelcomePage.Description2 = "{0} Update";
-            this.wizardWelcomePage.HeaderImage = ((System.Drawing.Image)(LanvoLia.Properties.Resources.watermaker));
+            this.wizardWelcomePage.HeaderImage = LanvoLia.Properties.Resources.watermaker;
             this.wizardWelcomePage.HelpAvailable = true;
             this.wizardWelcomePage.ImageIndex = 3;
             this.wizardWelcomePage.ImageList = this.imageList1;
@@ -110,7 +110,7 @@ namespace LanvoLia
             this.wizardPageBase_CheckNewVersion.Controls.Add(this.label_checkVersion_Desc2);
             this.wizardPageBase_CheckNewVersion.Controls.Add(this.label_checkVersion_Desc);
             this.wizardPageBase_CheckNewVersion.Description = "Checking the internet for new version";
-            this.wizardPageBase_CheckNewVersion.HeaderImage = ((System.Drawing.Image)(LanvoLia.Properties.Resources.new_icon_72));
+            this.wizardPageBase_CheckNewVersion.HeaderImage = LanvoLia.Properties.Resources.new_icon_72;
             this.wizardPageBase_CheckNewVersion.HelpAvailable = true;
             this.wizardPageBase_CheckNewVersion.ImageList = this.imageList1;
             this.wizardPageBase_CheckNewVersion.Index = 1;
@@ -137,7 +137,7 @@ namespace LanvoLia
             this.wizardPageBase_download.Controls.Add(this.label_FileProgress);
             this.wizardPageBase_download.Controls.Add(this.progressBar_download);
             this.wizardPageBase_download.Description = "Download the update files and try to update";
-            this.wizardPageBase_download.HeaderImage = ((System.Drawing.Image)(LanvoLia.Properties.Resources.Download_49));
+            this.wizardPageBase_download.HeaderImage = LanvoLia.Properties.Resources.Download_49;
             this.wizardPageBase_download.ImageList = this.imageList1;
             this.wizardPageBase_download.Index = 2;
             this.wizardPageBase_download.Name = "wizardPageBase_download";
@@ -176,7 +176,7 @@ namespace LanvoLia
             this.wizardFinalPage1.Description = "Thanks for using CaldeNex Updater!";
             this.wizardFinalPage1.Description2 = "{0} is Updated to the newest version. and you can start using {1} again.";
             this.wizardFinalPage1.FinishPage = true;
-            this.wizardFinalPage1.HeaderImage = ((System.Drawing.Image)(LanvoLia.Properties.Resources.update_completed_header));
+            this.wizardFinalPage1.HeaderImage = LanvoLia.Properties.Resources.update_completed_header;
             this.wizardFinalPage1.HelpAvailable = true;
             this.wizardFinalPage1.Index = 3;
             this.wizardFinalPage1.Name = "wizardFinalPage1";
