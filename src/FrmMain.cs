@@ -290,11 +290,7 @@ namespace LanvoLia
         /// <returns></returns>
         private bool TryToParseUri()
         {
-            object o = Jacksonsoft.WaitWindow.Show(TryToParseUriWork, null);
-            if (!(bool)o)
-                return false;
-
-            return true;
+            return (bool)Jacksonsoft.WaitWindow.Show(TryToParseUriWork, null);
         }
         private void TryToParseUriWork(object sender, Jacksonsoft.WaitWindowEventArgs e)
         {
@@ -528,7 +524,6 @@ namespace LanvoLia.Tools
                     if (bytesDownloaded != null) bytesDownloaded(e);
 
                     MemoryStream ms = new MemoryStream();
-                    double percentComplete;
                     while (true)
                     {
                         readSize = responseStream.Read(readBuffer, 0, readBuffer.Length);
@@ -545,7 +540,6 @@ namespace LanvoLia.Tools
                         e.downloaded = readSize;
                         e.total = size;
 
-                        percentComplete = Math.Round((float)e.downloaded / (float)e.total, 2);
                         if (bytesDownloaded != null) bytesDownloaded(e);
                     }
                     buffer = ms.ToArray();
